@@ -3,17 +3,17 @@ using UnityEngine.SceneManagement;
 
 public class SceneAndURLLoader : MonoBehaviour
 {
-    PauseMenu m_PauseMenu;
+    MenuPause m_PauseMenu;
 
     void Awake()
     {
-        // PauseMenu must be on this object or a child, or SceneLoad fails on a null reference.
-        m_PauseMenu = GetComponentInChildren<PauseMenu>();
+        // MenuPause must be on this object or a child, or SceneLoad fails on a null reference.
+        m_PauseMenu = GetComponentInChildren<MenuPause>();
     }
 
     public void SceneLoad(string sceneName)
     {
-        m_PauseMenu.MenuOff();
+        m_PauseMenu.Retomar();
         SceneManager.LoadScene(sceneName);
     }
 
