@@ -80,7 +80,7 @@ namespace UnityEngine
             }
             foreach (Routine routine in routines.ToList())
             {
-                if (routines.Contains(routine) && routine.wake <= time)
+                if (routine.wake <= time)
                 {
                     Step(routine);
                 }
