@@ -140,7 +140,7 @@ public class GameController : MonoBehaviour
             caputure.text = string.Format(mensagem, tecla);
         }
 
-        if (quadroProximo != null)
+        if (quadroProximo != null && quadroProximo.activeSelf)
         {
             string nomeColetavel = quadroProximo.name;
 
@@ -216,6 +216,7 @@ public class GameController : MonoBehaviour
 
                     Destruir(itemColetado);
                     estadoPainel = false;
+                    respostaMarcada = false;
                 }
                 else
                 {

@@ -139,7 +139,7 @@ public class GameControllerCastle : MonoBehaviour
             caputure.text = string.Format(mensagem, tecla);
         }
 
-        if (quadroProximo != null)
+        if (quadroProximo != null && quadroProximo.activeSelf)
         {
             string nomeColetavel = quadroProximo.name;
 
@@ -214,6 +214,7 @@ public class GameControllerCastle : MonoBehaviour
 
                     Destruir(itemColetado);
                     estadoPainel = false;
+                    respostaMarcada = false;
                 }
                 else
                 {

@@ -154,7 +154,7 @@ public class GameControllerCemiterio : MonoBehaviour
             }
         }
 
-        if (quadroProximo != null)
+        if (quadroProximo != null && quadroProximo.activeSelf)
         {
             // Each painting answers only to its own key, so Z near painting 8 does nothing.
             string quadroColetado = quadroProximo.name;
@@ -221,6 +221,7 @@ public class GameControllerCemiterio : MonoBehaviour
                     panelColetar.SetActive(false);
                     Destruir(itemColetado);
                     estadoPainel = false;
+                    respostaMarcada = false;
                 }
                 else
                 {

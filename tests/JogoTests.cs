@@ -41,7 +41,8 @@ public class JogoTests : IDisposable
 
     /// <summary>
     /// Walks up to the pintura: the other keys open nothing, its key opens a question, a wrong
-    /// answer keeps it open, the right one collects the pintura into scoreboard slot "slot".
+    /// answer keeps it open, the right one collects the pintura into scoreboard slot "slot", and its
+    /// key then opens nothing more.
     /// </summary>
     static void Coletar(string quadro, string tecla, int slot)
     {
@@ -65,6 +66,8 @@ public class JogoTests : IDisposable
         Assert.False(prompt.activeSelf);
         Assert.Equal(255, placar.color.a);
         Assert.Equal("O quadro " + quadro.Substring(7) + " foi coletado", mensagem.GetComponent<Text>().text);
+        Rodar("key " + tecla);
+        Assert.False(Ativo("PainelPerguntas"));
     }
 
     [Fact]
