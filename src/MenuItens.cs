@@ -7,7 +7,7 @@ using UnityEngine;
 public class MenuItens : MonoBehaviour
 {
     public GameObject pecas;
-    private Animator a;
+    private Animator anim;
 
     private bool estadoMenuPecas;
     private bool abriuMenu=false;
@@ -18,7 +18,7 @@ public class MenuItens : MonoBehaviour
     void Start()
     {
         // The pieces object must carry an Animator, or every later Tab press fails.
-        a = pecas.GetComponent<Animator>();
+        anim = pecas.GetComponent<Animator>();
         abriuMenu = false;
     }
 
@@ -28,7 +28,7 @@ public class MenuItens : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Tab))
         {
             Debug.Log("Entrou Aqui");
-            a.SetTrigger("entrarMenu");
+            anim.SetTrigger("entrarMenu");
         }
 
     }

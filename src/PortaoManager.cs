@@ -3,11 +3,11 @@ using UnityEngine;
 public class PortaoManager : MonoBehaviour
 {
     
-    private Animator a;
+    private Animator anim;
     // Start is called before the first frame update
     void Start()
     {
-        a = GetComponent<Animator>();
+        anim = GetComponent<Animator>();
     }
 
     // Update is called once per frame
@@ -16,7 +16,7 @@ public class PortaoManager : MonoBehaviour
         // Once Abrir is set it is never reset here, so the gate stays open.
         if(Input.GetKeyDown(KeyCode.Alpha1))
         {
-            a.SetBool("Abrir", true);
+            anim.SetBool("Abrir", true);
         }
     }
 }
