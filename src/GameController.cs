@@ -118,7 +118,7 @@ public class GameController : MonoBehaviour
         // Collected paintings are inactive, so their prompt is not shown again.
         if (quadroProximo != null && quadroProximo.activeSelf)
         {
-            string mensagem = "PRESSIONE '{0}' PARA CAPTURAR";
+            string msgFormatado = "PRESSIONE '{0}' PARA CAPTURAR";
             string tecla = string.Empty;
 
             panelColetar.SetActive(true);
@@ -137,7 +137,7 @@ public class GameController : MonoBehaviour
                     break;
             }
 
-            caputure.text = string.Format(mensagem, tecla);
+            caputure.text = string.Format(msgFormatado, tecla);
         }
 
         if (quadroProximo != null && quadroProximo.activeSelf)

@@ -117,7 +117,7 @@ public class GameControllerCastle : MonoBehaviour
         // An inactive painting has already been collected, so the prompt stays hidden.
         if (quadroProximo != null && quadroProximo.activeSelf)
         {
-            string mensagem = "PRESSIONE '{0}' PARA CAPTURAR";
+            string msgFormatado = "PRESSIONE '{0}' PARA CAPTURAR";
             string tecla = string.Empty;
 
             panelColetar.SetActive(true);
@@ -136,7 +136,7 @@ public class GameControllerCastle : MonoBehaviour
                     break;
             }
 
-            caputure.text = string.Format(mensagem, tecla);
+            caputure.text = string.Format(msgFormatado, tecla);
         }
 
         if (quadroProximo != null && quadroProximo.activeSelf)

@@ -206,14 +206,14 @@ public class GameControllerCemiterio : MonoBehaviour
 
         if(estadoPainel) 
         {
-            int r = LerResposta();
+            int resultado = LerResposta();
 
             // The flag stays false until a key 1 to 4 is pressed, so the question waits across
             // frames.
             if (respostaMarcada)
             {
 
-                if(esc.alternativaCorreta==r)
+                if(esc.alternativaCorreta==resultado)
                 {
                     totalItensColetado++;
                     imagens[itemColetado - 7].GetComponent<Image>().color = new Color32(255, 255, 255, 255);
