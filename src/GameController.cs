@@ -67,7 +67,7 @@ public class GameController : MonoBehaviour
         {
             // Relies on Alpha1 to Alpha4 being consecutive KeyCode values: i = 2 gives Alpha3,
             // returned as 3.
-            if (Input.GetKeyDown((KeyCode)(i + (int)KeyCode.Alpha1)))
+            if (Input.GetKeyDown(KeyCode.Alpha1 + i))
             {
                 respostaMarcada = true;
                 return (i + 1);

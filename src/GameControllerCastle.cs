@@ -66,7 +66,7 @@ public class GameControllerCastle : MonoBehaviour
         for (int i = 0; i < 4; i++)
         {
             // Alpha1 plus i is a valid key only because the four codes are consecutive.
-            if (Input.GetKeyDown((KeyCode)(i + (int)KeyCode.Alpha1)))
+            if (Input.GetKeyDown(KeyCode.Alpha1 + i))
             {
                 respostaMarcada = true;
                 return (i + 1);

@@ -216,7 +216,7 @@ public class GameControllerCemiterio : MonoBehaviour
                 if(esc.alternativaCorreta==resultado)
                 {
                     totalItensColetado++;
-                    imagens[itemColetado - 7].GetComponent<Image>().color = new Color32(255, 255, 255, 255);
+                    imagens[itemColetado - 7].color = new Color32(255, 255, 255, 255);
                     panelPerguntas.SetActive(false);
                     panelColetar.SetActive(false);
                     Destruir(itemColetado);

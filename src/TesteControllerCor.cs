@@ -16,7 +16,7 @@ public class TesteControllerCor : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.M))
         {
             // Full white makes the first slot fully visible, as for a collected painting.
-            imagem[0].GetComponent<Image>().color = new Color32(255, 255, 255, 255);
+            imagem[0].color = new Color32(255, 255, 255, 255);
         }
 
     }
