@@ -38,8 +38,7 @@ public class GameController : MonoBehaviour
     /// </summary>
     private void Destruir(int i)
     {
-        string message = "O quadro " + i + " foi coletado";
-        mensagem.text = message;
+        mensagem.text = "O quadro " + i + " foi coletado";
         StartCoroutine(Mostrar());
         switch (i)
         {
@@ -85,9 +84,7 @@ public class GameController : MonoBehaviour
         System.Random rnd = new System.Random();
         // Nothing excludes the question just shown, so it can repeat. An empty list makes the
         // lookup below throw.
-        int random = rnd.Next(0, perguntasList.Count);
-
-        return perguntasList[random];
+        return perguntasList[rnd.Next(0, perguntasList.Count)];
 
     }
 

@@ -38,8 +38,7 @@ public class GameControllerCastle : MonoBehaviour
     /// </summary>
     private void Destruir(int i)
     {
-        string message = "O quadro " + i + " foi coletado";
-        mensagem.text = message;
+        mensagem.text = "O quadro " + i + " foi coletado";
         StartCoroutine(Mostrar());
         switch (i)
         {
@@ -84,9 +83,7 @@ public class GameControllerCastle : MonoBehaviour
         System.Random rnd = new System.Random();
         // With an empty list Next(0, 0) gives 0 and the lookup throws. The previous question can
         // be drawn again.
-        int random = rnd.Next(0, perguntasList.Count);
-
-        return perguntasList[random];
+        return perguntasList[rnd.Next(0, perguntasList.Count)];
 
     }
 

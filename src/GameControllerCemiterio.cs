@@ -69,8 +69,7 @@ public class GameControllerCemiterio : MonoBehaviour
     /// </summary>
     void Destruir(int i)
     {
-        string msg="O quadro "+i+" foi coletado";
-        mensagem.text = msg;
+        mensagem.text = "O quadro "+i+" foi coletado";
         StartCoroutine(Mostrar());
         switch (i)
         {
@@ -109,8 +108,7 @@ public class GameControllerCemiterio : MonoBehaviour
         // A new generator is built on every call; an empty list makes Next return 0 and the index
         // then fails.
         System.Random rand = new System.Random();
-        int x = rand.Next(0, perguntasList.Count);
-        return perguntasList[x];
+        return perguntasList[rand.Next(0, perguntasList.Count)];
     }
 
         // Update is called once per frame
@@ -261,8 +259,7 @@ public class GameControllerCemiterio : MonoBehaviour
     IEnumerator Venceu()
     {
         // The time shown is the shared timer value at the moment of winning, with three decimals.
-        string msg = "PARABÉNS, ESTA PRONTO PARA A PROVA \nTEMPO: "+string.Format("{0:0.000}",ParametrosExecucao.tempo);
-        textWin.text = msg;
+        textWin.text = "PARABÉNS, ESTA PRONTO PARA A PROVA \nTEMPO: "+string.Format("{0:0.000}",ParametrosExecucao.tempo);
         panelColetar.SetActive(false);
         panelMensagem.SetActive(false);
         panelPerguntas.SetActive(false);
